@@ -675,8 +675,8 @@ namespace torvavan
             this.AutoScrollMinSize = ((System.Drawing.Size)(resources.GetObject("$this.AutoScrollMinSize")));
             this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("$this.BackgroundImage")));
             this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
-            this.Controls.Add(this.tbScanDirectory);
             this.Controls.Add(this.mainPanel);
+            this.Controls.Add(this.tbScanDirectory);
             this.Controls.Add(this.mainToolbar);
             this.Enabled = ((bool)(resources.GetObject("$this.Enabled")));
             this.Font = ((System.Drawing.Font)(resources.GetObject("$this.Font")));

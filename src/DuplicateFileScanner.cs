@@ -3,6 +3,7 @@ using System.Collections;
 using System.Security.Cryptography;
 using System.IO;
 using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace torvavan
@@ -38,8 +39,9 @@ namespace torvavan
 		private DateTime _start;
 		private TimeSpan _totalTime;		
 
-		public DuplicateFileScanner()
+		public DuplicateFileScanner(Preferences prefs)
 		{				
+			_prefs = prefs;
 		}
 
 		public IDictionary Duplicates
@@ -69,6 +71,33 @@ namespace torvavan
 			}
 		}
 		
+		/// <summary>
+		/// The WaitCallback run on a pool thread with the dialog that shows the scan. A cancel
+		/// aborts this thread; the abort is reset and the figures so far are shown.
+		/// </summary>
+		public void StartDuplicateScan(object state)
+		{
+			_workingDialog = state as BusyDialog;
+			_htFiles = new Hashtable();
+			_htDuplicates = new Hashtable();
+			_rate = 0L;
+			_filecount = 0L;
+			_totalFileSize = 0;
+			_totalTime = TimeSpan.Zero;
+			_start = DateTime.Now;
+
+			try
+			{
+				ScanFiles(DirInfo);
+				DisplayResults("Duplicate scan complete");
+			}
+			catch(ThreadAbortException)
+			{
+				Thread.ResetAbort();
+				OnCancel();
+			}
+		}
+
 		public DuplicateInfo GetDuplicateInfo(string strHashcode)
 		{
 			return _htDuplicates[strHashcode] as DuplicateInfo;
