@@ -86,7 +86,7 @@ namespace torvavan
 				strLicense			= key.GetValue("License",String.Empty).ToString();
 			}
 
-			DupeDetectiveLicense.Create(string.Empty);
+			DupeDetectiveLicense.Create(strLicense);
 
 			EnableButtons(false);
 
@@ -182,6 +182,7 @@ namespace torvavan
             this.tvDuplicates.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("tvDuplicates.ImeMode")));
             this.tvDuplicates.Indent = ((int)(resources.GetObject("tvDuplicates.Indent")));
             this.tvDuplicates.ItemHeight = ((int)(resources.GetObject("tvDuplicates.ItemHeight")));
+            this.tvDuplicates.LabelEdit = true;
             this.tvDuplicates.Location = ((System.Drawing.Point)(resources.GetObject("tvDuplicates.Location")));
             this.tvDuplicates.Name = "tvDuplicates";
             this.tvDuplicates.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("tvDuplicates.RightToLeft")));
@@ -1419,8 +1420,9 @@ namespace torvavan
 					fi.MoveTo(e.Label);
 				}
 				// The display always returns to the "name (directory)" form, whether the edit was
-				// made or cancelled.
+				// made or cancelled; the edit is cancelled so that the tree keeps this label.
 				this.tvDuplicates.SelectedNode.Text		= this.BuildTreeFileName(fi);
+				e.CancelEdit = true;
 			}
 		}
 
