@@ -1,6 +1,5 @@
 using System;
 using System.Threading;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace torvavan
