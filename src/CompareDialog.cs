@@ -7,7 +7,7 @@ using System.Windows.Forms;
 namespace torvavan
 {
 	/// <summary>
-	/// Lets the user pick the left and the right copy of a group of three or more duplicates.
+	/// Lets the user pick the left and the right copy of a group that is not a pair.
 	/// </summary>
 	public class CompareDialog : System.Windows.Forms.Form
 	{
@@ -20,7 +20,7 @@ namespace torvavan
 
 		/// <summary>
 		/// Both lists hold the full path of every FileInfo in duplicates; the first and the
-		/// second copy are chosen to begin with.
+		/// second copy are chosen to begin with, or the last one where there are fewer.
 		/// </summary>
 		public CompareDialog(ICollection duplicates)
 		{
@@ -31,8 +31,8 @@ namespace torvavan
 				this.lbLeft.Items.Add(fi.FullName);
 				this.lbRight.Items.Add(fi.FullName);
 			}
-			this.lbLeft.SelectedIndex = 0;
-			this.lbRight.SelectedIndex = 1;
+			this.lbLeft.SelectedIndex = Math.Min(0, this.lbLeft.Items.Count - 1);
+			this.lbRight.SelectedIndex = Math.Min(1, this.lbRight.Items.Count - 1);
 		}
 
 		public string LeftItem

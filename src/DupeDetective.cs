@@ -1071,9 +1071,10 @@ namespace torvavan
 						// returns without throwing. On any caught exception both stay as they
 						// were.
 						fi.Delete();
+						string				strHashcode		= GetSelectedFileHashCode();
 						this.tvDuplicates.SelectedNode.Remove();
 
-						this._fileScanner.RemoveFile(fi,GetSelectedFileHashCode());
+						this._fileScanner.RemoveFile(fi,strHashcode);
 					}
 					catch(IOException)
 					{

@@ -165,5 +165,43 @@ namespace torvavan.Tests
 			Assert.Equal("You must register dupeDetective to enable the delete option.", message[0]);
 			Assert.True(File.Exists(Path.Combine(_strDir, "a2.txt")));
 		}
+
+		/// <summary>
+		/// Deletes the copy strName, answered Yes, behind the check: the instance that the window
+		/// created is set valid, and the next window's Create resets it.
+		/// </summary>
+		void DeleteRegistered(string strName)
+		{
+			DupeDetectiveLicense.Instance.ValidLicense = true;
+			Select(strName);
+			Ui.Answer("Yes");
+			Ui.Call(_form, "tvDuplicates_KeyDown", null, new KeyEventArgs(Keys.Delete));
+		}
+
+		[Fact]
+		public void DeleteOfARegisteredCopyTakesItOutOfItsGroup()
+		{
+			TreeNode node = Select("b 2.txt");
+			DuplicateInfo di = (DuplicateInfo)node.Parent.Tag;
+			FileInfo fi = (FileInfo)node.Tag;
+
+			DeleteRegistered("b 2.txt");
+
+			Assert.False(File.Exists(fi.FullName));
+			Assert.Null(node.TreeView);
+			Assert.DoesNotContain(fi, Ui.Field<DuplicateFileScanner>(_form, "_fileScanner").GetDuplicateInfo(di.Hashcode).Duplicates.Cast<FileInfo>());
+		}
+
+		[Fact]
+		public void CompareOfTheCopyLeftAfterADeleteOffersOnlyThatCopy()
+		{
+			DeleteRegistered("b 2.txt");
+			Select("b1.txt");
+			Ui.OnForm<CompareDialog>(cd => Ui.Field<Button>(cd, "btnOk").PerformClick());
+
+			Ui.Call(_form, "CompareClicked", null, EventArgs.Empty);
+
+			Assert.Equal(new[] {Path.Combine(_strDir, "b1.txt"), Path.Combine(_strDir, "b1.txt")}, Recorded());
+		}
 	}
 }
