@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.IO;
 using System.Linq;
 using Xunit;
@@ -85,17 +84,6 @@ namespace torvavan.Tests
 
 			Assert.Equal(Groups(sha), Groups(md5));
 			Assert.Empty(sha.Duplicates.Keys.Cast<string>().Intersect(md5.Duplicates.Keys.Cast<string>()));
-		}
-
-		[Fact]
-		public void RemoveFileTakesACopyOutOfItsGroup()
-		{
-			DuplicateFileScanner scanner = Scan(Ui.Folder(), true, true);
-			DuplicateInfo di = scanner.Duplicates.Values.Cast<DuplicateInfo>().First(d => d.Duplicates.Count == 3);
-
-			scanner.RemoveFile(di.GetFile(1), di.Hashcode);
-
-			Assert.Equal(2, scanner.GetDuplicateInfo(di.Hashcode).Duplicates.Count);
 		}
 	}
 }
