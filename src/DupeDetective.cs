@@ -1417,8 +1417,15 @@ namespace torvavan
 				if (!e.CancelEdit && e.Label!=null)
 				{
 					// After MoveTo the FileInfo reports the new location, so the label rebuilt
-					// below shows where the file now lives.
-					fi.MoveTo(e.Label);
+					// below shows where the file now lives. A move that fails leaves it in place.
+					try
+					{
+						fi.MoveTo(e.Label);
+					}
+					catch(Exception ex) when (ex is IOException || ex is UnauthorizedAccessException || ex is ArgumentException || ex is NotSupportedException)
+					{
+						MessageBox.Show(this,"Cannot rename " + fi.Name + ". " + ex.Message,"Cannot Rename File");
+					}
 				}
 				// The display always returns to the "name (directory)" form, whether the edit was
 				// made or cancelled; the edit is cancelled so that the tree keeps this label.

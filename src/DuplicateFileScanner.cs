@@ -157,9 +157,9 @@ namespace torvavan
 			string strHashCode=String.Empty;
 			string filename = String.Empty;
 
-			try
+			foreach(FileInfo fi in files)
 			{
-				foreach(FileInfo fi in files)
+				try
 				{
 					_filecount++;
 					// Zero-length files are counted but never hashed or grouped.
@@ -187,15 +187,20 @@ namespace torvavan
 						this.SetProgressText("Analyzing file "+filename, _workingDialog);
 					}
 				}
+				catch(FileNotFoundException){}
 			}
-			catch(FileNotFoundException){}
 
 			if(_prefs.ScanSubdirectories)
 			{
 				DirectoryInfo[] childDirs = di.GetDirectories();							
 				foreach(DirectoryInfo childDir in childDirs)
 				{
-					this.ScanFiles(childDir);
+					// A subfolder that cannot be read is left out, as an unreadable file is.
+					try
+					{
+						this.ScanFiles(childDir);
+					}
+					catch(UnauthorizedAccessException){}
 				}	
 			}
 		}		
@@ -220,15 +225,21 @@ namespace torvavan
 				else
 					hash = new MD5CryptoServiceProvider();
 
-				hash.ComputeHash(fs);
+				try
+				{
+					hash.ComputeHash(fs);
+				}
+				finally
+				{
+					fs.Close();
+				}
 				byte[] code = hash.Hash;
 				StringBuilder sb = new StringBuilder();
 				foreach(byte b in code)
 				{
-					sb.Append(String.Format("{0:X1}",b));
+					sb.Append(String.Format("{0:X2}",b));
 				}
 
-				fs.Close();
 				// the file length is appended to the hash code string to make
 				// collisions between different files less likely.
 				strHashCode = sb.ToString() + fi.Length.ToString();

@@ -313,6 +313,7 @@ namespace torvavan {
 					// browse entry as the tool.
 					cbDiffTool.Text = _differencingTool;
 				}
+				ofd.Dispose();
 			}
 			else
 			{

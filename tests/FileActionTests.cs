@@ -155,6 +155,24 @@ namespace torvavan.Tests
 		}
 
 		[Fact]
+		public void RenameOntoAnExistingFileSaysWhyAndMovesNothing()
+		{
+			TreeNode node = Select("a1.txt");
+			string strTarget = Path.Combine(_strDir, "u.txt");
+			string[] message = Ui.Answer("OK");
+
+			Ui.Call(_form, "RenameClicked", null, EventArgs.Empty);
+			TextBox tbEdit = Ui.Field<TextBox>(Tree, "edit_text_box");
+			tbEdit.Text = strTarget;
+			Ui.Call(tbEdit, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+
+			Assert.StartsWith("Cannot rename a1.txt.", message[0]);
+			Assert.Equal("unique", File.ReadAllText(strTarget));
+			Assert.True(File.Exists(Path.Combine(_strDir, "a1.txt")));
+			Assert.Equal("a1.txt (" + _strDir + ")", node.Text);
+		}
+
+		[Fact]
 		public void DeleteKeyIsRefusedWhileUnregistered()
 		{
 			Select("a2.txt");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
 using Xunit;
 
 namespace torvavan.Tests
@@ -75,15 +76,18 @@ namespace torvavan.Tests
 		}
 
 		[Fact]
-		public void MdFiveAndShaOneGroupTheSameCopiesUnderOtherHashes()
+		public void MdFiveAndShaOneGroupTheSameCopiesUnderTheirOwnFullHashes()
 		{
 			string strDir = Ui.Folder();
+			byte[] content = File.ReadAllBytes(Path.Combine(strDir, "a1.txt"));
 
 			DuplicateFileScanner sha = Scan(strDir, true, true);
 			DuplicateFileScanner md5 = Scan(strDir, false, true);
 
 			Assert.Equal(Groups(sha), Groups(md5));
-			Assert.Empty(sha.Duplicates.Keys.Cast<string>().Intersect(md5.Duplicates.Keys.Cast<string>()));
+			// Both digests hold bytes below 16, which keep their leading zero.
+			Assert.Contains(BitConverter.ToString(SHA1.Create().ComputeHash(content)).Replace("-", "") + content.Length, sha.Duplicates.Keys.Cast<string>());
+			Assert.Contains(BitConverter.ToString(MD5.Create().ComputeHash(content)).Replace("-", "") + content.Length, md5.Duplicates.Keys.Cast<string>());
 		}
 	}
 }
