@@ -18,7 +18,7 @@ namespace torvavan
 		public static readonly string REGISTRYKEY = "Software\\torvavan LLC\\DupeDetective";
 
         private System.Windows.Forms.ColumnHeader chValue;
-		private System.Windows.Forms.MenuItem menuItem1;
+		private System.Windows.Forms.MenuItem menuFile;
 		private System.Windows.Forms.MenuItem menuTools;
 		private System.Windows.Forms.MenuItem menuOptions;
 
@@ -52,7 +52,7 @@ namespace torvavan
 		private System.Windows.Forms.MenuItem contextMenuCompare;
 		private System.Windows.Forms.MenuItem contextMenuDelete;
 		private System.Windows.Forms.MenuItem contextMenuRename;
-		private System.Windows.Forms.MenuItem menuItem4;
+		private System.Windows.Forms.MenuItem menuSepResults;
 		private System.Windows.Forms.MenuItem menuOpenFile;
 		private System.Windows.Forms.MenuItem menuOpenFolder;
 		private System.Windows.Forms.MenuItem menuCompare;
@@ -134,10 +134,10 @@ namespace torvavan
             this.chProperty = new System.Windows.Forms.ColumnHeader();
             this.chValue = new System.Windows.Forms.ColumnHeader();
             this.mainMenu = new System.Windows.Forms.MainMenu();
-            this.menuItem1 = new System.Windows.Forms.MenuItem();
+            this.menuFile = new System.Windows.Forms.MenuItem();
             this.menuScan = new System.Windows.Forms.MenuItem();
             this.menuResults = new System.Windows.Forms.MenuItem();
-            this.menuItem4 = new System.Windows.Forms.MenuItem();
+            this.menuSepResults = new System.Windows.Forms.MenuItem();
             this.menuOpenFile = new System.Windows.Forms.MenuItem();
             this.menuOpenFolder = new System.Windows.Forms.MenuItem();
             this.menuCompare = new System.Windows.Forms.MenuItem();
@@ -298,29 +298,29 @@ namespace torvavan
             // mainMenu
             // 
             this.mainMenu.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
-                                                                                     this.menuItem1,
+                                                                                     this.menuFile,
                                                                                      this.menuTools,
                                                                                      this.menuHelp});
             this.mainMenu.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("mainMenu.RightToLeft")));
             // 
-            // menuItem1
+            // menuFile
             // 
-            this.menuItem1.Enabled = ((bool)(resources.GetObject("menuItem1.Enabled")));
-            this.menuItem1.Index = 0;
-            this.menuItem1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+            this.menuFile.Enabled = ((bool)(resources.GetObject("menuFile.Enabled")));
+            this.menuFile.Index = 0;
+            this.menuFile.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                                                                                       this.menuScan,
                                                                                       this.menuResults,
-                                                                                      this.menuItem4,
+                                                                                      this.menuSepResults,
                                                                                       this.menuOpenFile,
                                                                                       this.menuOpenFolder,
                                                                                       this.menuCompare,
                                                                                       this.menuDelete,
                                                                                       this.menuSepFile,
                                                                                       this.menuExit});
-            this.menuItem1.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("menuItem1.Shortcut")));
-            this.menuItem1.ShowShortcut = ((bool)(resources.GetObject("menuItem1.ShowShortcut")));
-            this.menuItem1.Text = resources.GetString("menuItem1.Text");
-            this.menuItem1.Visible = ((bool)(resources.GetObject("menuItem1.Visible")));
+            this.menuFile.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("menuFile.Shortcut")));
+            this.menuFile.ShowShortcut = ((bool)(resources.GetObject("menuFile.ShowShortcut")));
+            this.menuFile.Text = resources.GetString("menuFile.Text");
+            this.menuFile.Visible = ((bool)(resources.GetObject("menuFile.Visible")));
             // 
             // menuScan
             // 
@@ -342,14 +342,14 @@ namespace torvavan
             this.menuResults.Visible = ((bool)(resources.GetObject("menuResults.Visible")));
             this.menuResults.Click += new System.EventHandler(this.menuResults_Click);
             // 
-            // menuItem4
+            // menuSepResults
             // 
-            this.menuItem4.Enabled = ((bool)(resources.GetObject("menuItem4.Enabled")));
-            this.menuItem4.Index = 2;
-            this.menuItem4.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("menuItem4.Shortcut")));
-            this.menuItem4.ShowShortcut = ((bool)(resources.GetObject("menuItem4.ShowShortcut")));
-            this.menuItem4.Text = resources.GetString("menuItem4.Text");
-            this.menuItem4.Visible = ((bool)(resources.GetObject("menuItem4.Visible")));
+            this.menuSepResults.Enabled = ((bool)(resources.GetObject("menuSepResults.Enabled")));
+            this.menuSepResults.Index = 2;
+            this.menuSepResults.Shortcut = ((System.Windows.Forms.Shortcut)(resources.GetObject("menuSepResults.Shortcut")));
+            this.menuSepResults.ShowShortcut = ((bool)(resources.GetObject("menuSepResults.ShowShortcut")));
+            this.menuSepResults.Text = resources.GetString("menuSepResults.Text");
+            this.menuSepResults.Visible = ((bool)(resources.GetObject("menuSepResults.Visible")));
             // 
             // menuOpenFile
             // 

@@ -9,7 +9,7 @@ namespace torvavan {
 		private System.Windows.Forms.Button btnOk;
 		private System.Windows.Forms.RadioButton rbShaOne;
 		private System.Windows.Forms.RadioButton rbMdFive;
-		private System.Windows.Forms.Label label1;
+		private System.Windows.Forms.Label lblDiffTool;
 		private System.Windows.Forms.CheckBox chkScanSubs;
 		private System.Windows.Forms.ComboBox cbDiffTool;
 		private Preferences _prefs = null;
@@ -85,7 +85,7 @@ namespace torvavan {
 			this.rbMdFive = new System.Windows.Forms.RadioButton();
 			this.groupDuplicates = new System.Windows.Forms.GroupBox();
 			this.cbDiffTool = new System.Windows.Forms.ComboBox();
-			this.label1 = new System.Windows.Forms.Label();
+			this.lblDiffTool = new System.Windows.Forms.Label();
 			this.chkScanSubs = new System.Windows.Forms.CheckBox();
 			this.groupDuplicates.SuspendLayout();
 			this.SuspendLayout();
@@ -213,27 +213,27 @@ namespace torvavan {
 			this.cbDiffTool.Text = resources.GetString("cbDiffTool.Text");
 			this.cbDiffTool.Visible = ((bool)(resources.GetObject("cbDiffTool.Visible")));
 			// 
-			// label1
+			// lblDiffTool
 			// 
-			this.label1.AccessibleDescription = ((string)(resources.GetObject("label1.AccessibleDescription")));
-			this.label1.AccessibleName = ((string)(resources.GetObject("label1.AccessibleName")));
-			this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("label1.Anchor")));
-			this.label1.AutoSize = ((bool)(resources.GetObject("label1.AutoSize")));
-			this.label1.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("label1.Dock")));
-			this.label1.Enabled = ((bool)(resources.GetObject("label1.Enabled")));
-			this.label1.Font = ((System.Drawing.Font)(resources.GetObject("label1.Font")));
-			this.label1.Image = ((System.Drawing.Image)(resources.GetObject("label1.Image")));
-			this.label1.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("label1.ImageAlign")));
-			this.label1.ImageIndex = ((int)(resources.GetObject("label1.ImageIndex")));
-			this.label1.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("label1.ImeMode")));
-			this.label1.Location = ((System.Drawing.Point)(resources.GetObject("label1.Location")));
-			this.label1.Name = "label1";
-			this.label1.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("label1.RightToLeft")));
-			this.label1.Size = ((System.Drawing.Size)(resources.GetObject("label1.Size")));
-			this.label1.TabIndex = ((int)(resources.GetObject("label1.TabIndex")));
-			this.label1.Text = resources.GetString("label1.Text");
-			this.label1.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("label1.TextAlign")));
-			this.label1.Visible = ((bool)(resources.GetObject("label1.Visible")));
+			this.lblDiffTool.AccessibleDescription = ((string)(resources.GetObject("lblDiffTool.AccessibleDescription")));
+			this.lblDiffTool.AccessibleName = ((string)(resources.GetObject("lblDiffTool.AccessibleName")));
+			this.lblDiffTool.Anchor = ((System.Windows.Forms.AnchorStyles)(resources.GetObject("lblDiffTool.Anchor")));
+			this.lblDiffTool.AutoSize = ((bool)(resources.GetObject("lblDiffTool.AutoSize")));
+			this.lblDiffTool.Dock = ((System.Windows.Forms.DockStyle)(resources.GetObject("lblDiffTool.Dock")));
+			this.lblDiffTool.Enabled = ((bool)(resources.GetObject("lblDiffTool.Enabled")));
+			this.lblDiffTool.Font = ((System.Drawing.Font)(resources.GetObject("lblDiffTool.Font")));
+			this.lblDiffTool.Image = ((System.Drawing.Image)(resources.GetObject("lblDiffTool.Image")));
+			this.lblDiffTool.ImageAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("lblDiffTool.ImageAlign")));
+			this.lblDiffTool.ImageIndex = ((int)(resources.GetObject("lblDiffTool.ImageIndex")));
+			this.lblDiffTool.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("lblDiffTool.ImeMode")));
+			this.lblDiffTool.Location = ((System.Drawing.Point)(resources.GetObject("lblDiffTool.Location")));
+			this.lblDiffTool.Name = "lblDiffTool";
+			this.lblDiffTool.RightToLeft = ((System.Windows.Forms.RightToLeft)(resources.GetObject("lblDiffTool.RightToLeft")));
+			this.lblDiffTool.Size = ((System.Drawing.Size)(resources.GetObject("lblDiffTool.Size")));
+			this.lblDiffTool.TabIndex = ((int)(resources.GetObject("lblDiffTool.TabIndex")));
+			this.lblDiffTool.Text = resources.GetString("lblDiffTool.Text");
+			this.lblDiffTool.TextAlign = ((System.Drawing.ContentAlignment)(resources.GetObject("lblDiffTool.TextAlign")));
+			this.lblDiffTool.Visible = ((bool)(resources.GetObject("lblDiffTool.Visible")));
 			// 
 			// chkScanSubs
 			// 
@@ -272,7 +272,7 @@ namespace torvavan {
 			this.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("$this.BackgroundImage")));
 			this.ClientSize = ((System.Drawing.Size)(resources.GetObject("$this.ClientSize")));
 			this.Controls.Add(this.chkScanSubs);
-			this.Controls.Add(this.label1);
+			this.Controls.Add(this.lblDiffTool);
 			this.Controls.Add(this.cbDiffTool);
 			this.Controls.Add(this.groupDuplicates);
 			this.Controls.Add(this.btnOk);
