@@ -938,9 +938,7 @@ namespace torvavan
 		{
 			string[] arSubItems= {strName,strValue};
 			// The first string becomes the item text and the second the Value column.
-			ListViewItem lvItem = new ListViewItem(arSubItems);
-
-			return lvItem;
+			return new ListViewItem(arSubItems);
 		}
 
 		#region User interface events
@@ -1493,7 +1491,7 @@ namespace torvavan
 						strError						+= "the torvavan website. To register this installation of ";
 						strError						+= "dupeDetective, simply drag the license file on to the dupeDetective window.";
 
-						// Passing false presumably stops the error dialog from offering the
+						// Passing false stops the error dialog from offering the
 						// clipboard, since this license came from a file.
 						Register(strFile,strError,false);
 					}

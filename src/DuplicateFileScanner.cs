@@ -46,7 +46,7 @@ namespace torvavan
 
 		public IDictionary Duplicates
 		{
-			get {return (IDictionary) _htDuplicates;}
+			get {return _htDuplicates;}
 		}
 		
 		public DirectoryInfo DirInfo
@@ -168,7 +168,7 @@ namespace torvavan
 						// Bytes per millisecond from the totals so far, 0 before any time has
 						// elapsed. For example, 2,048,000 bytes over 1000 ms gives 2048.
 						_rate = (_totalTime.TotalMilliseconds==0)?0L:Convert.ToInt64(_totalFileSize/_totalTime.TotalMilliseconds);
-						filename = (fi.Name.Length > 50)?filename = fi.Name.Substring(0,50):fi.Name;						
+						filename = (fi.Name.Length > 50)?fi.Name.Substring(0,50):fi.Name;						
 						
 						this.SetProgressText("Analyzing file "+filename, _workingDialog);
 
@@ -181,8 +181,7 @@ namespace torvavan
 						}
 
 						_totalFileSize +=fi.Length;
-						DateTime end = DateTime.Now;						
-						_totalTime = end - _start;
+						_totalTime = DateTime.Now - _start;
 		
 						this.SetProgressText("Analyzing file "+filename, _workingDialog);
 					}
@@ -272,7 +271,7 @@ namespace torvavan
 
 		private string GetStats()
 		{			
-			double fElapsed = ((double)_totalTime.TotalMilliseconds)/1000.0D;
+			double fElapsed = _totalTime.TotalMilliseconds/1000.0D;
 			// _rate is a long, so this divides as integers: 2048 × 1000 / 1024 = 2000 kB/second.
 			double fRate = (_rate*1000)/1024;
 

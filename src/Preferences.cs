@@ -17,8 +17,8 @@ namespace torvavan
 				RegistryKey key = Registry.CurrentUser.OpenSubKey(DupeDetective.REGISTRYKEY);	
 				if (null != key)
 				{
-					_bUseSha = (key.GetValue("Sha", "1").ToString() == "1" ? true : false);
-					_bScanSubdirectories = (key.GetValue("Sub", "1").ToString() == "1" ? true : false);
+					_bUseSha = key.GetValue("Sha", "1").ToString() == "1";
+					_bScanSubdirectories = key.GetValue("Sub", "1").ToString() == "1";
 					_strDifferencingTool = key.GetValue("Diff", "windiff.exe").ToString();
 					key.Close();
 				}
